@@ -42,6 +42,7 @@ public class CharacterController : MonoBehaviour
     /// </summary>
     void Awake()
 	{
+		characterAnimator = GetComponent<Animator>();
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		gameManager = GameManager.Instance;
 		bInvertGravity = false;
@@ -214,14 +215,14 @@ public class CharacterController : MonoBehaviour
 				Physics2D.gravity = new Vector3(gravity, 0, 0);
 				temp.x = -1;
 				transform.localScale = temp;
-				SoundManager.Instance.PlayPalyerSFXClip(SoundManager.eGameSFX.playerGravityInvert, false, 1);
+				SoundManager.Instance.PlayPalyerSFXClip((int)SoundManager.SoundClipName.Tap1, false, 1);
 			}
 			else
 			{
 				Physics2D.gravity = new Vector3(-gravity, 0, 0);
 				temp.x = 1;
 				transform.localScale = temp;
-				SoundManager.Instance.PlayPalyerSFXClip(SoundManager.eGameSFX.playerGravityNormal, false, 1);
+				SoundManager.Instance.PlayPalyerSFXClip((int)SoundManager.SoundClipName.Tap2, false, 1);
 			}		
 			
 			rightSpark.gameObject.SetActive(false);
@@ -242,7 +243,7 @@ public class CharacterController : MonoBehaviour
 			if (currHealth <= 0)
 			{
 				UIController.Instance.UIButtons[(int)UIController.UIButtonType.BOOST].SetActive(false);
-				SoundManager.Instance.PlayWeaponSFXClip(SoundManager.eGameWeaponSFX.death);
+				SoundManager.Instance.PlayWeaponSFXClip((int)SoundManager.SoundClipName.Hit, false, 1);
 				gameManager.currentGameState = GameManager.GameState.Restore;
 				characterAnimator.SetInteger("currentState", 2);
 				rightSpark.gameObject.SetActive(false);
@@ -271,21 +272,21 @@ public class CharacterController : MonoBehaviour
 
 				if(other.gameObject.name == "Spear(Clone)")
 				{
-					SoundManager.Instance.PlaySFXClip(SoundManager.eGameSFX.spearHit, false, 1);
+					SoundManager.Instance.PlaySFXClip((int)SoundManager.SoundClipName.Spear, false, 1);
 				}
 				else if(other.gameObject.name == "Massive Shuriken(Clone)")
 				{
-					SoundManager.Instance.PlaySFXClip(SoundManager.eGameSFX.shuriHit, false, 1);
+					SoundManager.Instance.PlaySFXClip((int)SoundManager.SoundClipName.Shuriken, false, 1);
 				}
 				else if(other.gameObject.name == "Tree(Clone)")
 				{
-					// Random.Range with ints excludes the upper bound, so this picks treeHit1 up
-					// to the entry just before shuriHit.
-					SoundManager.Instance.PlaySFXClip((SoundManager.eGameSFX)UnityEngine.Random.Range((int)SoundManager.eGameSFX.treeHit1, (int)SoundManager.eGameSFX.shuriHit), false, 1);
+					// Random.Range with ints excludes the upper bound, so this picks Tree1 or Tree2,
+					// the entries just before Shuriken.
+					SoundManager.Instance.PlaySFXClip(UnityEngine.Random.Range((int)SoundManager.SoundClipName.Tree1, (int)SoundManager.SoundClipName.Shuriken), false, 1);
 				}
 				else if(other.gameObject.name == "Mine(Clone)")
 				{
-					SoundManager.Instance.PlaySFXClip(SoundManager.eGameSFX.mineHit, false, 1);
+					SoundManager.Instance.PlaySFXClip((int)SoundManager.SoundClipName.Mine, false, 1);
 				}
 				else{
 					// Upper bound is exclusive, so this yields 1 to 4, one value per case below.
@@ -294,19 +295,19 @@ public class CharacterController : MonoBehaviour
 					{
 					case 1:
 						//headPenetration
-						SoundManager.Instance.PlaySFXClip(SoundManager.eGameSFX.headPenetration, false, 1);	
+						SoundManager.Instance.PlaySFXClip((int)SoundManager.SoundClipName.Death1, false, 1);	
 						break;
 					case 2:
 						//headExplosion
-						SoundManager.Instance.PlaySFXClip(SoundManager.eGameSFX.headExplosion, false, 1);		
+						SoundManager.Instance.PlaySFXClip((int)SoundManager.SoundClipName.Death2, false, 1);		
 						break;
 					case 3:
 						//headLaser
-						SoundManager.Instance.PlaySFXClip(SoundManager.eGameSFX.headLaser, false, 1);		
+						SoundManager.Instance.PlaySFXClip((int)SoundManager.SoundClipName.Death3, false, 1);		
 						break;
 					case 4:
 						//headArm
-						SoundManager.Instance.PlaySFXClip(SoundManager.eGameSFX.headArm, false, 1);		
+						SoundManager.Instance.PlaySFXClip((int)SoundManager.SoundClipName.Death4, false, 1);		
 						break;
 					}
 				}	
@@ -321,7 +322,7 @@ public class CharacterController : MonoBehaviour
 					{
 						GameObject shuri = Instantiate(other.gameObject.GetComponent<Obstacle>().explosion, other.gameObject.transform.position, Quaternion.identity) as GameObject;
 						shuri.transform.parent = other.gameObject.transform.parent.gameObject.transform.parent;
-						SoundManager.Instance.PlayWeaponSFXClip((SoundManager.eGameWeaponSFX)UnityEngine.Random.Range((int)SoundManager.eGameWeaponSFX.mineHit, (int)SoundManager.eGameWeaponSFX.shuriHit), false, 1);
+						SoundManager.Instance.PlayWeaponSFXClip(UnityEngine.Random.Range((int)SoundManager.SoundClipName.Blast1, (int)SoundManager.SoundClipName.Blast2 + 1), false, 1);
 						Destroy (other.gameObject);
 					}
 				}
@@ -359,7 +360,7 @@ public class CharacterController : MonoBehaviour
 		{
 			Destroy (movingShuriken.transform.parent.gameObject);
 		}		
-		SoundManager.Instance.PlaySFXClip(SoundManager.eGameSFX.playerRespawn, false, 1);
+		SoundManager.Instance.PlaySFXClip((int)SoundManager.SoundClipName.Spawn, false, 1);
 		characterAnimator.SetInteger("currentState", 3);
 		gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
 		Physics2D.gravity = new Vector2(0, 0);
@@ -565,7 +566,7 @@ public class CharacterController : MonoBehaviour
 	{
 		if (collision.gameObject.CompareTag("WallLeft")) 
 		{
-			SoundManager.Instance.PlaySFXClip(SoundManager.eGameSFX.playerMoving, true, 1);
+			SoundManager.Instance.PlaySFXClip((int)SoundManager.SoundClipName.Slide, true, 1);
 			// Sets the animator state and disables the Regenerate collider one frame later.
 			StartCoroutine(WaitForEndOfFrame());
 			rightSpark.gameObject.SetActive(true);
@@ -574,7 +575,7 @@ public class CharacterController : MonoBehaviour
 		}
 		else if (collision.gameObject.CompareTag("WallRight"))
 		{
-			SoundManager.Instance.PlaySFXClip(SoundManager.eGameSFX.playerMoving, true, 1);
+			SoundManager.Instance.PlaySFXClip((int)SoundManager.SoundClipName.Slide, true, 1);
 			StartCoroutine(WaitForEndOfFrame());
 			leftSpark.gameObject.SetActive(true);
 			rightSpark.gameObject.SetActive(false);

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// The scene object whose BoxCollider2D the character switches on at a revive and off once it lands.
+/// </summary>
+public class Regenerate : MonoBehaviour
+{
+	private static Regenerate instance;
+
+	public static Regenerate Instance
+	{
+		get
+		{
+			if ((UnityEngine.Object)instance == (UnityEngine.Object)null)
+			{
+				instance = (UnityEngine.Object.FindObjectOfType(typeof(Regenerate)) as Regenerate);
+			}
+			return instance;
+		}
+	}
+}
