@@ -87,16 +87,12 @@ namespace UnityEngine
 		public Vector3 size = new Vector3(1, 1, 1);
 	}
 
+	/// <summary>
+	/// A ray straight into the screen from its origin.
+	/// </summary>
 	public struct Ray
 	{
 		public Vector3 origin;
-		public Vector3 direction;
-
-		public Ray(Vector3 origin, Vector3 direction)
-		{
-			this.origin = origin;
-			this.direction = direction;
-		}
 	}
 
 	public struct RaycastHit
@@ -122,7 +118,7 @@ namespace UnityEngine
 	{
 		public Ray ScreenPointToRay(Vector3 position)
 		{
-			return new Ray(new Vector3(position.x, position.y, transform.position.z), new Vector3(0, 0, 1));
+			return new Ray { origin = new Vector3(position.x, position.y, transform.position.z) };
 		}
 	}
 

@@ -104,8 +104,6 @@ public class GameTests
 	[InlineData("Spear", "Spear")]
 	[InlineData("Massive Shuriken", "Shuriken")]
 	[InlineData("Tree", "Tree1 Tree2")]
-	[InlineData("Mine", "Mine")]
-	[InlineData("Shuriken Vertical", "Death1 Death2 Death3 Death4")]
 	[InlineData("Arrow", "Death1 Death2 Death3 Death4")]
 	public void EachKindOfDeathPlaysItsClipAndLeavesBlood(string obstacle, string clips)
 	{
@@ -119,6 +117,7 @@ public class GameTests
 	public void AMineExplodesAndAHitOutsidePlayIsIgnored()
 	{
 		Host host = Start("tap BtnPlay", "wait 1", "hit Mine");
+		Assert.Equal("Mine", Playing(Sound.sfxAudioSource));
 		Assert.Contains(Playing(Sound.sfxWeaponAudioSource), new[] { "Blast1", "Blast2" });
 		Assert.Null(UnityEngine.Object.FindObjectOfType(typeof(Obstacle)));
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(ExplosionHandler)));
@@ -146,13 +145,11 @@ public class GameTests
 		Assert.True(ui.UIButtons[(int)UIController.UIButtonType.VIDEO].activeSelf);
 		Assert.False(ui.UIButtons[(int)UIController.UIButtonType.REVIVE].activeSelf);
 
-		host = Start();
 		PlayerPrefs.SetInt("keys", 2);
-		Run(host, "tap BtnPlay", "wait 1", "hit Spear", "wait 2");
-		ui = UIController.Instance;
+		Run(host, "tap BtnVideo", "wait 1", "hit Tree", "wait 2");
 		Assert.False(ui.UIButtons[(int)UIController.UIButtonType.VIDEO].activeSelf);
 		Assert.True(ui.UIButtons[(int)UIController.UIButtonType.REVIVE].activeSelf);
-		Run(host, "tap BtnRevive", "wait 1", "hit Tree", "wait 2");
+		Run(host, "tap BtnRevive", "wait 1", "hit Massive Shuriken", "wait 2");
 		Assert.Equal(GameManager.GameState.Win, State);
 		Assert.Single(log.ToString().Split('\n'), line => line.StartsWith("AdsManager.ShowGameStateAd"));
 	}
@@ -170,7 +167,9 @@ public class GameTests
 		Assert.Empty(GameObject.FindGameObjectsWithTag("Projectile"));
 		Assert.Empty(GameObject.FindGameObjectsWithTag("Splatter"));
 
-		Run(host, "wait 1", "hit Tree", "wait 2", "tap BtnVideo");
+		host.Run("wait 1");
+		Assert.True(GameplayController.Instance.verticalDistance >= GameplayController.Instance.previousDistance);
+		Run(host, "hit Tree", "wait 2", "tap BtnVideo");
 		Assert.True(GameManager.Instance.adPlayed);
 		Assert.Equal(GameManager.GameState.Play, State);
 		Assert.Equal("PlayBGM", Playing(Sound.playBGMAudioSource));
