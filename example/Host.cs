@@ -150,9 +150,10 @@ public class Host
 		else if (words[0] == "hit" && obstacles.ContainsKey(argument))
 		{
 			Collider2D obstacle = obstacles[argument] ? obstacles[argument].GetComponent<Collider2D>() : null;
-			if (obstacle && obstacle.enabled && Body && Body.GetComponent<BoxCollider2D>().enabled)
+			CharacterController character = Body;
+			if (obstacle && obstacle.enabled && character && character.GetComponent<BoxCollider2D>().enabled)
 			{
-				Body.SendMessage("OnTriggerEnter2D", obstacle);
+				character.SendMessage("OnTriggerEnter2D", obstacle);
 			}
 		}
 		else if (words[0] == "fall" && argument == "")
@@ -184,9 +185,10 @@ public class Host
 	void Frame()
 	{
 		Engine.Step(FrameTime);
-		if (body != Body)
+		CharacterController found = Body;
+		if (body != found)
 		{
-			body = Body;
+			body = found;
 			wall = 0;
 		}
 		if (!body)
