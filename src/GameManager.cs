@@ -24,9 +24,9 @@ public class GameManager : MonoBehaviour
 	{
 		get
 		{
-			if ((UnityEngine.Object)instance == (UnityEngine.Object)null)
+			if (instance == null)
 			{
-				instance = (UnityEngine.Object.FindObjectOfType(typeof(GameManager)) as GameManager);
+				instance = FindObjectOfType(typeof(GameManager)) as GameManager;
 			}
 			return instance;
 		}

@@ -35,9 +35,9 @@ public class GameplayController : MonoBehaviour
 	{
 		get
 		{
-			if ((UnityEngine.Object)instance == (UnityEngine.Object)null)
+			if (instance == null)
 			{
-				instance = (UnityEngine.Object.FindObjectOfType(typeof(GameplayController)) as GameplayController);
+				instance = FindObjectOfType(typeof(GameplayController)) as GameplayController;
 			}
 			return instance;
 		}

@@ -11,9 +11,9 @@ public class Regenerate : MonoBehaviour
 	{
 		get
 		{
-			if ((UnityEngine.Object)instance == (UnityEngine.Object)null)
+			if (instance == null)
 			{
-				instance = (UnityEngine.Object.FindObjectOfType(typeof(Regenerate)) as Regenerate);
+				instance = FindObjectOfType(typeof(Regenerate)) as Regenerate;
 			}
 			return instance;
 		}

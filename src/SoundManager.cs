@@ -29,9 +29,9 @@ public class SoundManager : MonoBehaviour
 	{
 		get
 		{
-			if ((UnityEngine.Object)instance == (UnityEngine.Object)null)
+			if (instance == null)
 			{
-				instance = (UnityEngine.Object.FindObjectOfType(typeof(SoundManager)) as SoundManager);
+				instance = FindObjectOfType(typeof(SoundManager)) as SoundManager;
 			}
 			return instance;
 		}
@@ -45,11 +45,11 @@ public class SoundManager : MonoBehaviour
 		gameManager.OnGameStateChanged += gameManager_OnGameStateChanged;
 		// The sources are created here and override anything assigned in the Inspector, so they
 		// exist before any state change or play call.
-		mainMenuBGMAudioSource = base.gameObject.AddComponent<AudioSource>();
-		playBGMAudioSource = base.gameObject.AddComponent<AudioSource>();
-		sfxAudioSource = base.gameObject.AddComponent<AudioSource>();
-		sfxWeaponAudioSource = base.gameObject.AddComponent<AudioSource>();
-		sfxPalyerAudioSource = base.gameObject.AddComponent<AudioSource>();
+		mainMenuBGMAudioSource = gameObject.AddComponent<AudioSource>();
+		playBGMAudioSource = gameObject.AddComponent<AudioSource>();
+		sfxAudioSource = gameObject.AddComponent<AudioSource>();
+		sfxWeaponAudioSource = gameObject.AddComponent<AudioSource>();
+		sfxPalyerAudioSource = gameObject.AddComponent<AudioSource>();
 		sfxWeaponAudioSource.maxDistance = 2f;
 		sfxAudioSource.maxDistance = 5f;
 		sfxAudioSource.minDistance = 5f;

@@ -43,9 +43,9 @@ public class UIController : MonoBehaviour
 	{
 		get
 		{
-			if ((UnityEngine.Object)instance == (UnityEngine.Object)null)
+			if (instance == null)
 			{
-				instance = (UnityEngine.Object.FindObjectOfType(typeof(UIController)) as UIController);
+				instance = FindObjectOfType(typeof(UIController)) as UIController;
 			}
 			return instance;
 		}
