@@ -111,9 +111,9 @@ public class SoundManager : MonoBehaviour
 			{
 				StopAudioSource(playBGMAudioSource);
 			}
-			// Index 21 is the PopUp entry of SoundClipName; the volume argument of 1 only means
-			// "not muted", since any nonzero value gives the saved SFX volume.
-			PlaySFXClip(21, false, 1);
+			// The volume argument of 1 only means "not muted", since any nonzero value gives the
+			// saved SFX volume.
+			PlaySFXClip((int)SoundClipName.PopUp, false, 1);
 			break;
 		default:
 			StopAudioSource(sfxWeaponAudioSource);
@@ -166,7 +166,7 @@ public class SoundManager : MonoBehaviour
 		{
 			sfxAudioSource.volume = 0f;
 		}
-		else if (clipIndex == 0)
+		else if (clipIndex == (int)SoundClipName.Slide)
 		{
 			sfxAudioSource.volume = PlayerPrefs.GetFloat("SFXVolume") / 2f;
 		}
