@@ -227,7 +227,7 @@ public class Host
 		UIController ui = UIController.Instance;
 		SoundManager sound = SoundManager.Instance;
 		string[] sourceNames = { "menu music", "play music", "sfx", "weapon", "player" };
-		AudioSource[] sources = { sound.mainMenuBGMAudioSource, sound.playBGMAudioSource, sound.sfxAudioSource, sound.sfxWeaponAudioSource, sound.sfxPalyerAudioSource };
+		AudioSource[] sources = { sound.mainMenuBGMAudioSource, sound.playBGMAudioSource, sound.sfxAudioSource, sound.sfxWeaponAudioSource, sound.sfxPlayerAudioSource };
 		return FormattableString.Invariant($"{GameManager.Instance.currentGameState} | gravity ({Physics2D.gravity.x}, {Physics2D.gravity.y}) | wall {Wall}")
 			+ " | menu " + string.Join(" ", ui.UIMenus.Where(menu => menu.activeSelf).Select(menu => menu.name))
 			+ " [" + string.Join(" ", buttons.Values.Where(button => button.activeSelf && button.transform.parent.gameObject.activeSelf).Select(button => button.name)) + "]"

@@ -215,14 +215,14 @@ public class CharacterController : MonoBehaviour
 				Physics2D.gravity = new Vector3(gravity, 0, 0);
 				temp.x = -1;
 				transform.localScale = temp;
-				SoundManager.Instance.PlayPalyerSFXClip((int)SoundManager.SoundClipName.Tap1, false, 1);
+				SoundManager.Instance.PlayPlayerSFXClip((int)SoundManager.SoundClipName.Tap1, false, 1);
 			}
 			else
 			{
 				Physics2D.gravity = new Vector3(-gravity, 0, 0);
 				temp.x = 1;
 				transform.localScale = temp;
-				SoundManager.Instance.PlayPalyerSFXClip((int)SoundManager.SoundClipName.Tap2, false, 1);
+				SoundManager.Instance.PlayPlayerSFXClip((int)SoundManager.SoundClipName.Tap2, false, 1);
 			}		
 			
 			rightSpark.gameObject.SetActive(false);

@@ -14,7 +14,7 @@ public class SoundManager : MonoBehaviour
 
 	public AudioSource sfxWeaponAudioSource;
 
-	public AudioSource sfxPalyerAudioSource;
+	public AudioSource sfxPlayerAudioSource;
 
 	public AudioClip[] bgmClips;
 
@@ -49,7 +49,7 @@ public class SoundManager : MonoBehaviour
 		playBGMAudioSource = gameObject.AddComponent<AudioSource>();
 		sfxAudioSource = gameObject.AddComponent<AudioSource>();
 		sfxWeaponAudioSource = gameObject.AddComponent<AudioSource>();
-		sfxPalyerAudioSource = gameObject.AddComponent<AudioSource>();
+		sfxPlayerAudioSource = gameObject.AddComponent<AudioSource>();
 		sfxWeaponAudioSource.maxDistance = 2f;
 		sfxAudioSource.maxDistance = 5f;
 		sfxAudioSource.minDistance = 5f;
@@ -193,20 +193,20 @@ public class SoundManager : MonoBehaviour
 		sfxWeaponAudioSource.Play();
 	}
 
-	public void PlayPalyerSFXClip(int clipIndex, bool loop, int volume)
+	public void PlayPlayerSFXClip(int clipIndex, bool loop, int volume)
 	{
-		sfxPalyerAudioSource.clip = sfxClips[clipIndex];
-		sfxPalyerAudioSource.loop = loop;
-		sfxPalyerAudioSource.volume = PlayerPrefs.GetFloat("SFXVolume");
+		sfxPlayerAudioSource.clip = sfxClips[clipIndex];
+		sfxPlayerAudioSource.loop = loop;
+		sfxPlayerAudioSource.volume = PlayerPrefs.GetFloat("SFXVolume");
 		if (volume == 0)
 		{
-			sfxPalyerAudioSource.volume = 0f;
+			sfxPlayerAudioSource.volume = 0f;
 		}
 		else
 		{
-			sfxPalyerAudioSource.volume = PlayerPrefs.GetFloat("SFXVolume");
+			sfxPlayerAudioSource.volume = PlayerPrefs.GetFloat("SFXVolume");
 		}
-		sfxPalyerAudioSource.Play();
+		sfxPlayerAudioSource.Play();
 	}
 
 	public void StopAllSounds()
@@ -215,7 +215,7 @@ public class SoundManager : MonoBehaviour
 		playBGMAudioSource.Stop();
 		sfxAudioSource.Stop();
 		sfxWeaponAudioSource.Stop();
-		sfxPalyerAudioSource.Stop();
+		sfxPlayerAudioSource.Stop();
 	}
 
 	public enum SoundClipName

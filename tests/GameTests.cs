@@ -74,12 +74,12 @@ public class GameTests
 	{
 		Host host = Start("tap BtnPlay", "wait 1", "tap");
 		Assert.Equal(40, Physics2D.gravity.x);
-		Assert.Equal("Tap1", Playing(Sound.sfxPalyerAudioSource));
+		Assert.Equal("Tap1", Playing(Sound.sfxPlayerAudioSource));
 		host.Run("tap");
 		Assert.Equal(40, Physics2D.gravity.x);
 		Run(host, "wait 0.5", "tap");
 		Assert.Equal(-40, Physics2D.gravity.x);
-		Assert.Equal("Tap2", Playing(Sound.sfxPalyerAudioSource));
+		Assert.Equal("Tap2", Playing(Sound.sfxPlayerAudioSource));
 		Run(host, "wait 0.5", "tap BtnPause");
 		Assert.Equal(GameManager.GameState.Pause, State);
 		host.Run("tap");
