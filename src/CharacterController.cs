@@ -320,8 +320,8 @@ public class CharacterController : MonoBehaviour
 				{
 					if (other.gameObject.GetComponent<Obstacle>().isMine)
 					{
-						GameObject shuri = Instantiate(other.gameObject.GetComponent<Obstacle>().explosion, other.gameObject.transform.position, Quaternion.identity) as GameObject;
-						shuri.transform.parent = other.gameObject.transform.parent.gameObject.transform.parent;
+						GameObject explosion = Instantiate(other.gameObject.GetComponent<Obstacle>().explosion, other.gameObject.transform.position, Quaternion.identity) as GameObject;
+						explosion.transform.parent = other.gameObject.transform.parent.gameObject.transform.parent;
 						SoundManager.Instance.PlayWeaponSFXClip(UnityEngine.Random.Range((int)SoundManager.SoundClipName.Blast1, (int)SoundManager.SoundClipName.Blast2 + 1), false, 1);
 						Destroy (other.gameObject);
 					}
