@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job, driven through the example's scene and commands.
+/// Tests of the game as it plays, driven through the example's scene and commands.
 /// </summary>
 public class GameTests
 {
