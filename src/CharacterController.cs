@@ -320,7 +320,7 @@ public class CharacterController : MonoBehaviour
 				{
 					if (other.gameObject.GetComponent<Obstacle>().isMine)
 					{
-						GameObject explosion = Instantiate(other.gameObject.GetComponent<Obstacle>().explosion, other.gameObject.transform.position, Quaternion.identity) as GameObject;
+						GameObject explosion = Instantiate(other.gameObject.GetComponent<Obstacle>().explosion, other.gameObject.transform.position, Quaternion.identity);
 						explosion.transform.parent = other.gameObject.transform.parent.gameObject.transform.parent;
 						SoundManager.Instance.PlayWeaponSFXClip(UnityEngine.Random.Range((int)SoundManager.SoundClipName.Blast1, (int)SoundManager.SoundClipName.Blast2 + 1), false, 1);
 						Destroy (other.gameObject);
@@ -339,7 +339,7 @@ public class CharacterController : MonoBehaviour
 				GoogleAnalytics.Instance.LogScreen(other.gameObject.name);
 			}
 
-			GameObject blood = Instantiate (bloodSplatters, transform.position, Quaternion.identity) as GameObject;
+			GameObject blood = Instantiate (bloodSplatters, transform.position, Quaternion.identity);
 			blood.transform.parent = transform;
 			blood.transform.position =  new Vector3(blood.transform.position.x - 0.1f, blood.transform.position.y + 0.5f, blood.transform.position.z);
 		}
